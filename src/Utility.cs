@@ -138,7 +138,7 @@ public class Utility : MonoBehaviour {
 					// its value, not the name token itself.
 					if (parse) {
 						parse = false;
-						tmpVariables.Add(variableNameLoaded, reader.Value);
+						tmpVariables[variableNameLoaded] = reader.Value;
 						variableNameLoaded = string.Empty;
 					}
 					if (reader.Token.ToString() == "PropertyName") {

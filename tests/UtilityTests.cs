@@ -18,6 +18,7 @@ public class UtilityTests {
 
 		Assert.Equal(12, Utility.JsonParsing(reply, "gameId"));
 		Assert.Null(Utility.JsonParsing(reply, "userId"));
+		Assert.Equal(12, Utility.JsonParsing("{\"players\":[{\"userId\":1},{\"userId\":2}],\"gameId\":12}", "gameId"));
 	}
 
 	/* The keys that each action adds beside "action", as "key=value" pairs */
