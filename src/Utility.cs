@@ -108,15 +108,12 @@ public class Utility : MonoBehaviour {
 	}
 
 	public static object JsonParsing ( string message, string word ) {
-		object search = new object();
-		search = null;
+		object search = null;
 
-		string errorString = string.Empty;
 		// An empty reply makes every lookup return this text, so the caller records it as
 		// errorText and skips the action dispatch.
 		if ( message == string.Empty ) {
-			errorString = "Empty Message!!";
-			search = errorString;
+			search = "Empty Message!!";
 		} else {
 			/* Create a Reader to read the JSON response */
 			JsonReader reader = new JsonReader(message);
