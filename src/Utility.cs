@@ -129,8 +129,6 @@ public class Utility : MonoBehaviour {
 				/* Parsing the received JSON */
 				while (reader.Read()) 
 				{
-					string tmpString = reader.Value != null ? reader.Value.GetType().ToString() : string.Empty;
-
 					// Checked before the PropertyName test so the token after a name is stored as
 					// its value, not the name token itself.
 					if (parse) {
